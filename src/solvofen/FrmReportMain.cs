@@ -1,4 +1,4 @@
-using KanChang.Loger;
+using NortaLor.Loger;
 using System;
 using System.Drawing;
 using System.IO;

@@ -1,0 +1,63 @@
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using NORTATRO.PELDEZA.Self.solvofen;
+using Xunit;
+
+/// <summary>
+/// FrmReportMain's card reader pollers and PIN keypad, with cards put into the device files.
+/// </summary>
+public class DeviceTests : KioskTest
+{
+    private static bool MessagesShownFor(string cardNo)
+    {
+        return Application.OpenForms.OfType<FrmReportMessge>().ToList().Any(m => m.CardNo == cardNo);
+    }
+
+    [Fact]
+    public void CardReadersOpenThePatientsMessages()
+    {
+        Queue("S1", "C1", "D1", 1, 1);
+        Queue("S2", "C1", "D2", 2, 2);
+        Util.GlobalVariables.Self.IsShowSFZReadCard = true;
+        Show(new FrmReportMain());
+        File.WriteAllText(Device("sfz"), "C1\n");
+        Pump(() => MessagesShownFor("C1"));
+        Assert.False(File.Exists(Device("sfz")));
+
+        Util.GlobalVariables.Self.IsShowSFZReadCard = false;
+        Util.GlobalVariables.Self.Use_V81_Reader_Model = true;
+        Util.GlobalVariables.Self.IsShowReadCard_Common_v8_1 = true;
+        var kiosk = Show(new FrmReportMain());
+        File.WriteAllText(Device("v81-common"), "|张三");
+        Pump(() => kiosk.txtMsg.Text == "读取的卡为空值");
+    }
+
+    [Fact]
+    public void KeypadEntrySubmitsTheTypedNumber()
+    {
+        Queue("S1", "12", "D1", 1, 1);
+        Queue("S2", "12", "D2", 2, 2);
+        var kiosk = Show(new FrmReportMain());
+        new Thread(kiosk.Passcode) { IsBackground = true }.Start();
+        File.WriteAllText(Device("keys"), "31 32 0D");
+        Pump(() => MessagesShownFor("12"));
+    }
+
+    [Fact]
+    public void InsuranceCardLineWithFewerThanFourFieldsSubmitsNothing()
+    {
+        Queue("S1", "C4", "D1", 1, 1);
+        Queue("S2", "C4", "D2", 2, 2);
+        Util.GlobalVariables.Self.IsShowYBKReadCard = true;
+        Show(new FrmReportMain());
+        File.WriteAllText(Device("ybk"), "a|b|C4");
+        Pump(() => !File.Exists(Device("ybk")));
+        Idle(1500);
+        Assert.False(MessagesShownFor("C4"));
+
+        File.WriteAllText(Device("ybk"), "a|b|c|C4|e");
+        Pump(() => MessagesShownFor("C4"));
+    }
+}
