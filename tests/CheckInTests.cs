@@ -47,6 +47,7 @@ public class CheckInTests : KioskTest
             Submit(kiosk, "C1");
         }
         Assert.Equal(new[] { "内科　3诊室　李医生　未报到/点击报到", "外科　3诊室　李医生　已过号/重新报到" }, rows);
+        Assert.True(TakesInput(kiosk), "the main screen stays disabled after 退出");
 
         Submit(kiosk, "C404");
         Assert.Equal("未查询到您的排队信息", kiosk.txtMsg.Text);
@@ -58,10 +59,13 @@ public class CheckInTests : KioskTest
         Queue("S0", "C9", "D1", 1, 1, "李四");
         Queue("S1", "C1", "D1", 0, 0);
         ReportSuccess rs = null;
+        bool listed = false;
         using (OnShown<FrmReportSuccess>(s => { rs = s.rs; Click(s.labClose); }))
+        using (OnShown<FrmReportMessge>(m => listed = true))
         {
             Submit(kiosk, "C1");
         }
+        Assert.False(listed, "the record list opened after the result page");
         Assert.Equal("报到成功！", rs.Msg);
         Assert.Equal("1", rs.QueueAheadSum);
         Assert.Equal("5", rs.waitTime);
@@ -71,7 +75,6 @@ public class CheckInTests : KioskTest
         Assert.Contains("排队号：1", ticket);
         Assert.Contains("前面等待人数：1", ticket);
         Assert.Contains("张三请候诊", ticket);
-        Assert.Empty(Application.OpenForms.OfType<FrmReportMessge>().Where(m => m.CardNo == "C1"));
     }
 
     [Fact]

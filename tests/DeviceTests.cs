@@ -12,7 +12,16 @@ public class DeviceTests : KioskTest
 {
     private static bool MessagesShownFor(string cardNo)
     {
-        return Application.OpenForms.OfType<FrmReportMessge>().ToList().Any(m => m.CardNo == cardNo);
+        return Application.OpenForms.OfType<FrmReportMessge>().ToList().Any(m => m.CardNo == cardNo && m.Visible);
+    }
+
+    /// <summary>
+    /// The card's messages open (on the reader's thread) and close by their countdown.
+    /// </summary>
+    private static void MessagesOpenAndCloseFor(string cardNo)
+    {
+        Wait(() => MessagesShownFor(cardNo));
+        Wait(() => !MessagesShownFor(cardNo));
     }
 
     [Fact]
@@ -23,7 +32,7 @@ public class DeviceTests : KioskTest
         Util.GlobalVariables.Self.IsShowSFZReadCard = true;
         Show(new FrmReportMain());
         File.WriteAllText(Device("sfz"), "C1\n");
-        Pump(() => MessagesShownFor("C1"));
+        MessagesOpenAndCloseFor("C1");
         Assert.False(File.Exists(Device("sfz")));
 
         Util.GlobalVariables.Self.IsShowSFZReadCard = false;
@@ -31,7 +40,7 @@ public class DeviceTests : KioskTest
         Util.GlobalVariables.Self.IsShowReadCard_Common_v8_1 = true;
         var kiosk = Show(new FrmReportMain());
         File.WriteAllText(Device("v81-common"), "|张三");
-        Pump(() => kiosk.txtMsg.Text == "读取的卡为空值");
+        Wait(() => kiosk.txtMsg.Text == "读取的卡为空值");
     }
 
     [Fact]
@@ -42,7 +51,7 @@ public class DeviceTests : KioskTest
         var kiosk = Show(new FrmReportMain());
         new Thread(kiosk.Passcode) { IsBackground = true }.Start();
         File.WriteAllText(Device("keys"), "31 32 0D");
-        Pump(() => MessagesShownFor("12"));
+        MessagesOpenAndCloseFor("12");
     }
 
     [Fact]
@@ -53,11 +62,11 @@ public class DeviceTests : KioskTest
         Util.GlobalVariables.Self.IsShowYBKReadCard = true;
         Show(new FrmReportMain());
         File.WriteAllText(Device("ybk"), "a|b|C4");
-        Pump(() => !File.Exists(Device("ybk")));
-        Idle(1500);
+        Wait(() => !File.Exists(Device("ybk")));
+        Thread.Sleep(1500);
         Assert.False(MessagesShownFor("C4"));
 
         File.WriteAllText(Device("ybk"), "a|b|c|C4|e");
-        Pump(() => MessagesShownFor("C4"));
+        MessagesOpenAndCloseFor("C4");
     }
 }

@@ -105,10 +105,20 @@ public abstract class KioskTest
     /// </summary>
     protected static void Pump(Func<bool> until, int milliseconds = 10000)
     {
+        Wait(until, milliseconds, Application.DoEvents);
+    }
+
+    /// <summary>
+    /// Waits until the condition holds, running step meanwhile; fails after that long. A test
+    /// whose dialog runs on a reader's thread waits with no step, as painting on two threads at
+    /// once upsets Mono's drawing library.
+    /// </summary>
+    protected static void Wait(Func<bool> until, int milliseconds = 10000, Action step = null)
+    {
         var watch = Stopwatch.StartNew();
         while (!until() && watch.ElapsedMilliseconds < milliseconds)
         {
-            Application.DoEvents();
+            step?.Invoke();
             Thread.Sleep(20);
         }
         Assert.True(until(), "timed out waiting");
@@ -139,6 +149,14 @@ public abstract class KioskTest
         };
         timer.Start();
         return timer;
+    }
+
+    /// <summary>
+    /// Whether the window system lets touches reach the form (a dialog disables it while open).
+    /// </summary>
+    protected static bool TakesInput(Form form)
+    {
+        return (bool)typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUI").GetMethod("IsEnabled", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Invoke(null, new object[] { form.Handle });
     }
 
     protected static T Show<T>(T form) where T : Form
