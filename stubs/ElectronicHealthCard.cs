@@ -25,16 +25,21 @@ namespace NORTATRO.PELDEZA.Drive.ElectronicHealthCard
                     return string.Empty;
                 }
                 var lines = File.ReadAllLines(path).ToList();
-                int index = lines.FindIndex(l => l.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries).FirstOrDefault() == code);
+                int index = lines.FindIndex(l => Fields(l).FirstOrDefault() == code);
                 if (index < 0)
                 {
                     return string.Empty;
                 }
-                string cardNo = lines[index].Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries).Skip(1).FirstOrDefault() ?? string.Empty;
+                string cardNo = Fields(lines[index]).Skip(1).FirstOrDefault() ?? string.Empty;
                 lines.RemoveAt(index);
                 File.WriteAllLines(path, lines);
                 return cardNo;
             }
+        }
+
+        private static string[] Fields(string line)
+        {
+            return line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
         }
 
         /// <summary>
