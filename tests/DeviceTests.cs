@@ -3,6 +3,7 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using NORTATRO.PELDEZA.Self.solvofen;
+using NORTATRO.PELDEZA.Self.UserControls;
 using Xunit;
 
 /// <summary>
@@ -49,9 +50,13 @@ public class DeviceTests : KioskTest
         Queue("S1", "12", "D1", 1, 1);
         Queue("S2", "12", "D2", 2, 2);
         var kiosk = Show(new FrmReportMain());
-        new Thread(kiosk.Passcode) { IsBackground = true }.Start();
-        File.WriteAllText(Device("keys"), "31 32 0D");
+        PressKeys(kiosk, "31 32 0D");
         MessagesOpenAndCloseFor("12");
+
+        // Esc clears what was typed, with no lookup.
+        PressKeys(kiosk, "39 39 1B");
+        Wait(() => File.ReadAllText(Device("keys")) == "" && Field<NumberPad>(kiosk, "numberPad_GZ1").maskTextBox1.Text == "");
+        Assert.Equal("", kiosk.txtMsg.Text);
     }
 
     [Fact]

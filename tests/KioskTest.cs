@@ -159,8 +159,11 @@ public abstract class KioskTest
         return (bool)typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUI").GetMethod("IsEnabled", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Invoke(null, new object[] { form.Handle });
     }
 
+    private static readonly List<Form> shown = new List<Form>();
+
     protected static T Show<T>(T form) where T : Form
     {
+        shown.Add(form);
         form.Show();
         Pump(() => form.Visible);
         return form;
@@ -174,5 +177,19 @@ public abstract class KioskTest
         var pad = Field<NumberPad>(kiosk, "numberPad_GZ1");
         pad.maskTextBox1.Text = cardNo;
         Click(Find<Button>(pad, b => b.Text == "确定"));
+    }
+
+    /// <summary>
+    /// Presses the keys (codes such as "31 32 0D") on the PIN keypad. Every kiosk shown so far runs
+    /// its own keypad loop, as its Load starts one; the loops of the others are stopped first, so
+    /// that each key reaches this kiosk.
+    /// </summary>
+    protected static void PressKeys(Form kiosk, string codes)
+    {
+        foreach (Form other in shown.Where(f => f != kiosk))
+        {
+            (other.GetType().GetField("_listeningPasscode", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(other) as Thread)?.Abort();
+        }
+        File.WriteAllText(Device("keys"), codes);
     }
 }

@@ -25,8 +25,8 @@ public class ServiceTests : KioskTest
         Assert.Contains("王五", shown);
         Assert.Contains("P1", shown);
 
-        Submit(kiosk, "C404");
-        Assert.Equal("卡号没有查询到有效信息，不能操作取号！", kiosk.txtMsg.Text);
+        PressKeys(kiosk, "34 30 34 0D");
+        Wait(() => kiosk.txtMsg.Text == "卡号没有查询到有效信息，不能操作取号！");
     }
 
     [Fact]

@@ -164,6 +164,9 @@ namespace NORTATRO.PELDEZA.Self.solvofen
                 _listeningCommonCard.Start();
             }
 
+            _listeningPasscode = new Thread(new ThreadStart(Passcode));
+            _listeningPasscode.Start();
+
             // ClearMemory runs once on its own thread; it does not repeat.
             _clearMemory = new Thread(new ThreadStart(ClearMemory));
             _clearMemory.Start();

@@ -160,6 +160,8 @@ namespace NORTATRO.PELDEZA.Self.Client.TakeNumber
                 _listeningEHCard = new Thread(_listeningEHCardTimer_Tick);
                 _listeningEHCard.Start();
             }
+            _listeningPasscode = new Thread(Passcode);
+            _listeningPasscode.Start();
 
 
         }
