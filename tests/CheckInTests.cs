@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using System.Threading;
 using System.Windows.Forms;
 using NORTATRO.PELDEZA.Model.Self;
 using NORTATRO.PELDEZA.Self.Client;
@@ -93,6 +94,35 @@ public class CheckInTests : KioskTest
     }
 
     [Fact]
+    public void HisCheckInWaitsForItsMessageWhileTheListStaysOpen()
+    {
+        Util.GlobalVariables.Self.webST = true;
+        Queue("S1", "C1", "D1", 0, 0);
+        Queue("S2", "C1", "D2", 2, 1);
+        bool listOpen = false;
+        using (OnShown<FrmReportSuccess>(s =>
+        {
+            listOpen = s.frm.Visible;
+            // A list that timed out is not handed to the result page, whose dispose would keep
+            // this thread in the list's dialog loop under Mono; the test then fails, not hangs.
+            s.frm = listOpen ? s.frm : null;
+            Click(s);
+        }))
+        using (OnShown<FrmReportMessge>(m =>
+        {
+            // HIS writes its message after the list's three-second countdown would have run out.
+            new Thread(() => { Thread.Sleep(4500); Sql("INSERT INTO his_queue VALUES ('S1', '请到3诊室')"); }).Start();
+            Click(Find<Button>(m, b => b.Text == "点击报到"));
+        }))
+        {
+            Submit(kiosk, "C1");
+        }
+        Assert.True(listOpen, "the list timed out during the check-in");
+        Assert.Contains("张三请候诊请到3诊室", Printed());
+        Assert.Contains("HIS C1", File.ReadAllText(Device("standin-calls.log")));
+    }
+
+    [Fact]
     public void CheckInAllTriesTheOpenRecordsAndRebuildsTheList()
     {
         Queue("S0", "C1", "D1", 0, 0);
@@ -111,8 +141,8 @@ public class CheckInTests : KioskTest
         {
             Submit(kiosk, "C1");
         }
-        Assert.Equal(new[] { "S0|1", "S1|1", "S2|2", "S5|5", "S6|6", "S7|7" }, Rows("SELECT SerialNumber, StateID FROM queue ORDER BY SerialNumber"));
-        Assert.Equal(3, Regex.Matches(Printed(), "-{32}").Count);
+        Assert.Equal(new[] { "S0|1", "S1|1", "S2|1", "S5|5", "S6|1", "S7|7" }, Rows("SELECT SerialNumber, StateID FROM queue ORDER BY SerialNumber"));
+        Assert.Equal(1, Regex.Matches(Printed(), "-{32}").Count);
         Assert.Equal("内科　3诊室　李医生　正在排队/详情", rows[0]);
     }
 
@@ -156,13 +186,18 @@ public class CheckInTests : KioskTest
                 Click(Find<Button>(m, b => b.Text == "点击报到"));
                 refusals.Add(m.txtMsg.Text);
             }
+            // Checked in at another kiosk meanwhile: the server refuses, and no ticket prints.
+            File.WriteAllText(Device("printer-status"), "24");
+            Sql("UPDATE queue SET StateID = 1 WHERE SerialNumber = 'S1'");
+            Click(Find<Button>(m, b => b.Text == "点击报到"));
+            refusals.Add(m.txtMsg.Text);
             Click(m.Close);
         }))
         {
             Submit(kiosk, "C1");
         }
-        Assert.Equal(new[] { "打印机无纸,请联系管理员添加纸后操作", "打印机其他异常,请联系管理员对打印机复位" }, refusals);
-        Assert.Equal(new[] { "0|2" }, Rows("SELECT StateID, (SELECT StateID FROM queue WHERE SerialNumber = 'S2') FROM queue WHERE SerialNumber = 'S1'"));
+        Assert.Equal(new[] { "打印机无纸,请联系管理员添加纸后操作", "打印机其他异常,请联系管理员对打印机复位", "该记录不是未报到状态，不能报到" }, refusals);
+        Assert.Equal(new[] { "1|2" }, Rows("SELECT StateID, (SELECT StateID FROM queue WHERE SerialNumber = 'S2') FROM queue WHERE SerialNumber = 'S1'"));
         Assert.Equal(string.Empty, Printed());
     }
 }

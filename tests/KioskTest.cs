@@ -101,24 +101,15 @@ public abstract class KioskTest
     }
 
     /// <summary>
-    /// Runs the message loop until the condition holds; fails after ten seconds.
+    /// Runs the message loop until the condition holds; fails after ten seconds. A card that a
+    /// reader hands to a kiosk is taken in here, as the kiosk's dialogs run on this thread.
     /// </summary>
     protected static void Pump(Func<bool> until, int milliseconds = 10000)
-    {
-        Wait(until, milliseconds, Application.DoEvents);
-    }
-
-    /// <summary>
-    /// Waits until the condition holds, running step meanwhile; fails after that long. A test
-    /// whose dialog runs on a reader's thread waits with no step, as painting on two threads at
-    /// once upsets Mono's drawing library.
-    /// </summary>
-    protected static void Wait(Func<bool> until, int milliseconds = 10000, Action step = null)
     {
         var watch = Stopwatch.StartNew();
         while (!until() && watch.ElapsedMilliseconds < milliseconds)
         {
-            step?.Invoke();
+            Application.DoEvents();
             Thread.Sleep(20);
         }
         Assert.True(until(), "timed out waiting");

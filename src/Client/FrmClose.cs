@@ -15,7 +15,7 @@ namespace NORTATRO.PELDEZA.Self.Client
 
         private void btnExit_Click(object sender, EventArgs e)
         {
-            // The card reader pollers are foreground threads, so the whole process has to end.
+            // Ends the whole kiosk process at once, with every reader poller.
             Environment.Exit(0);
         }
 

@@ -46,11 +46,14 @@ namespace NORTATRO.PELDEZA.Self.Help
         public int GetPrinterStatus()
         {
             IntPtr status;
-            // Tries type 1 on indexes 0 through 15 and ignores each result, so the status read
-            // below depends on the state the driver is left in.
+            // Tries type 1 on indexes 0 through 15 and stops at the first that opens, so the
+            // status read below is that printer's.
             for (int port = 0; port < 16; port++)
             {
-                TxOpenPrinter(1, port);
+                if (TxOpenPrinter(1, port))
+                {
+                    break;
+                }
             }
             status = TxGetStatus();
             // The printer is closed after every status read, so each call reopens it.

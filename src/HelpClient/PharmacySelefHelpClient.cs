@@ -74,6 +74,10 @@ namespace NORTATRO.PELDEZA.Self.HelpClient
                     key.DeleteValue(name, false);
                 }
             }
+            if (key != null)
+            {
+                key.Close();
+            }
         }
 
         private void ClearProcessTimer_Tick(object sender, EventArgs e)
@@ -103,7 +107,8 @@ namespace NORTATRO.PELDEZA.Self.HelpClient
             try
             {
                 //...1、从云服务器获取数据
-                DrugStateMsgList.AddRange(oDrugStateBFL.Get().Where(a => !ProcessMsgList.Select(x => x.ProcessMsgId).ToArray().Contains(a.PatiId)).ToList());
+                // A patient already waiting in DrugStateMsgList is not added a second time.
+                DrugStateMsgList.AddRange(oDrugStateBFL.Get().Where(a => !ProcessMsgList.Select(x => x.ProcessMsgId).ToArray().Contains(a.PatiId) && !DrugStateMsgList.Any(x => x.PatiId == a.PatiId)).ToList());
             }
             catch (Exception ex)
             {
@@ -129,11 +134,19 @@ namespace NORTATRO.PELDEZA.Self.HelpClient
                     }
 
                     // C# 5 gives each foreach iteration its own msg, so each thread calls its own
-                    // patient.
+                    // patient. A failed call is logged; the patient stays uncalled and is fetched
+                    // again once the cleanup drops its entry.
                     Thread t = new Thread(() =>
                     {
-                        ser.TestDoCall(msg.PatiId, msg.RoomId, Util.GlobalVariables.Self.DrugDoctorId, "Call");
-                        oDrugStateBFL.Call(msg.PatiId);
+                        try
+                        {
+                            ser.TestDoCall(msg.PatiId, msg.RoomId, Util.GlobalVariables.Self.DrugDoctorId, "Call");
+                            oDrugStateBFL.Call(msg.PatiId);
+                        }
+                        catch (Exception ex)
+                        {
+                            Log.Error("呼叫患者" + msg.PatiId + "失败:" + ex.ToString());
+                        }
                     });
                     //...分配请求号
                     ProcessMsgList.Add(new ProcessMsg()
@@ -163,8 +176,13 @@ namespace NORTATRO.PELDEZA.Self.HelpClient
 
         private void PharmacySelefHelpClient_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // Closing only hides the window. The tray menu's Exit ends the process through
-            // Environment.Exit, which does not raise FormClosing.
+            // Only a close by the user just hides the window; a logoff, shutdown or other close
+            // goes ahead. The tray menu's Exit ends the process through Environment.Exit, which
+            // does not raise FormClosing.
+            if (e.CloseReason != CloseReason.UserClosing)
+            {
+                return;
+            }
             e.Cancel = true;
             this.Visible = false;
         }

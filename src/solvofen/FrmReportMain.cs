@@ -30,6 +30,8 @@ namespace NORTATRO.PELDEZA.Self.solvofen
         private bool _inEHCard = false;
         private bool _inPasscode = false;
         private bool _inCommonCard = false;
+        // Taken with the busy flags, so no two pollers pass their flag checks at once.
+        private readonly object _LockReaders = new object();
 
         WJPrinter WjPrint = new WJPrinter();
         SelfBFL selfBfl = new SelfBFL();
@@ -87,8 +89,8 @@ namespace NORTATRO.PELDEZA.Self.solvofen
             }
             #endregion
 
-            // With cross-thread checks off, the pollers can write txtMsg and the keypad text box
-            // from background threads without an InvalidOperationException.
+            // With cross-thread checks off, the keypad loop can write the keypad text box from its
+            // background thread without an InvalidOperationException.
             if (Util.GlobalVariables.Self.IsDebug)
                 Control.CheckForIllegalCrossThreadCalls = false;
 
@@ -133,7 +135,7 @@ namespace NORTATRO.PELDEZA.Self.solvofen
             }
 
             // Each poller thread starts only when its IsShow flag is set. These are foreground
-            // threads in endless loops, so they keep the process running while they exist.
+            // threads that loop until the form is disposed, so closing the kiosk ends them.
             if (Util.GlobalVariables.Self.IsShowSFZReadCard)
             {
                 _listeningCardNo = new Thread(new ThreadStart(_listeningCardIdTimer_Tick));
@@ -179,16 +181,16 @@ namespace NORTATRO.PELDEZA.Self.solvofen
         {
             ReaderModel oReaderModel = new ReaderModel();
 
-            while (true)
+            while (!IsDisposed)
             {
-                if (_inCommonCard == false)
+                if (_inCommonCard == false && Monitor.TryEnter(_LockReaders))
                 {
                     string strError = "";
                     try
                     {
                         // Every poller raises all five busy flags before it reads, so the other
                         // pollers skip their pass while this one holds a reader. Each poller
-                        // checks only its own flag before entering.
+                        // checks only its own flag, with _LockReaders taken, before entering.
                         _inCardNo = true;
                         _insbkCard = true;
                         _inybkCard = true;
@@ -204,6 +206,7 @@ namespace NORTATRO.PELDEZA.Self.solvofen
                             {
                                 oReader_Common.Init(ref strError, "");
                                 oReaderModel = oReader_Common.ReadCard("");
+                                Monitor.Exit(_LockReadCard);
                             }
                             // Only ResultCode 1 submits a card and -1 means no card or wrong
                             // position. Any other code is ignored for this pass.
@@ -218,7 +221,7 @@ namespace NORTATRO.PELDEZA.Self.solvofen
                                 }
                                 else
                                 {
-                                    txtMsg.Text = "读取的卡为空值";
+                                    Invoke(new Action(() => txtMsg.Text = "读取的卡为空值"));
                                 }
                             }
                             else if (oReaderModel.ResultCode == -1)
@@ -234,14 +237,16 @@ namespace NORTATRO.PELDEZA.Self.solvofen
                     }
                     finally
                     {
-                        // The flags are cleared in finally, so a reader that throws still hands
-                        // the turn back to the others. Until this runs, every other poller keeps
-                        // skipping, including while Ok_Click waits on its result dialog.
+                        // The flags are cleared and the lock released in finally, so a reader
+                        // that throws still hands the turn back to the others. Until this runs,
+                        // every other poller keeps skipping, including while Ok_Click waits on
+                        // its result dialog.
                         _inCardNo = false;
                         _insbkCard = false;
                         _inybkCard = false;
                         _inEHCard = false;
                         _inCommonCard = false;
+                        Monitor.Exit(_LockReaders);
                     }
                 }
                 // Every pass sleeps 500 ms, including passes skipped because another reader is
@@ -255,9 +260,9 @@ namespace NORTATRO.PELDEZA.Self.solvofen
         /// </summary>
         public void _listeningCardIdTimer_Tick()
         {
-            while (true)
+            while (!IsDisposed)
             {
-                if (_inCardNo == false)
+                if (_inCardNo == false && Monitor.TryEnter(_LockReaders))
                 {
                     try
                     {
@@ -309,6 +314,7 @@ namespace NORTATRO.PELDEZA.Self.solvofen
                         _inybkCard = false;
                         _inEHCard = false;
                         _inCommonCard = false;
+                        Monitor.Exit(_LockReaders);
                     }
                 }
                 Thread.Sleep(500);
@@ -320,9 +326,9 @@ namespace NORTATRO.PELDEZA.Self.solvofen
         /// </summary>
         public void _listeningsbkCardTimer_Tick()
         {
-            while (true)
+            while (!IsDisposed)
             {
-                if (_insbkCard == false)
+                if (_insbkCard == false && Monitor.TryEnter(_LockReaders))
                 {
                     try
                     {
@@ -367,6 +373,7 @@ namespace NORTATRO.PELDEZA.Self.solvofen
                         _inybkCard = false;
                         _inEHCard = false;
                         _inCommonCard = false;
+                        Monitor.Exit(_LockReaders);
                     }
                 }
                 Thread.Sleep(500);
@@ -378,9 +385,9 @@ namespace NORTATRO.PELDEZA.Self.solvofen
         /// </summary>
         public void _listeningybkCardTimer_Tick()
         {
-            while (true)
+            while (!IsDisposed)
             {
-                if (_inybkCard == false)
+                if (_inybkCard == false && Monitor.TryEnter(_LockReaders))
                 {
                     try
                     {
@@ -432,6 +439,7 @@ namespace NORTATRO.PELDEZA.Self.solvofen
                         _inybkCard = false;
                         _inEHCard = false;
                         _inCommonCard = false;
+                        Monitor.Exit(_LockReaders);
                     }
                 }
                 Thread.Sleep(500);
@@ -443,9 +451,9 @@ namespace NORTATRO.PELDEZA.Self.solvofen
         /// </summary>
         public void _listeningEHCardTimer_Tick()
         {
-            while (true)
+            while (!IsDisposed)
             {
-                if (_inEHCard == false)
+                if (_inEHCard == false && Monitor.TryEnter(_LockReaders))
                 {
                     try
                     {
@@ -456,7 +464,8 @@ namespace NORTATRO.PELDEZA.Self.solvofen
                         _inCommonCard = true;
 
                         // Reads the keypad text box from this background thread and acts only when
-                        // it is non-empty. The text itself is sent as the scan data.
+                        // it is non-empty. The text itself is sent as the scan data, and a code that
+                        // was submitted is cleared from the box for the next scan.
                         string strCard = numberPad_GZ1.maskTextBox1.Text;
                         string strOut = null;
                         if (strCard.Length > 0)
@@ -470,6 +479,7 @@ namespace NORTATRO.PELDEZA.Self.solvofen
                                 {
                                     Console.WriteLine("读取电子健康码内基本信息成功！" + strEHCardNo);
                                     Ok_Click(strEHCardNo);
+                                    Invoke(new Action(() => numberPad_GZ1.maskTextBox1.Text = string.Empty));
                                 }
                             }
                             else
@@ -481,6 +491,7 @@ namespace NORTATRO.PELDEZA.Self.solvofen
                                 {
                                     Console.WriteLine("读取电子健康码内基本信息成功！！(读卡模块v8.1)卡号为：" + oReaderModel.IDCardNo);
                                     Ok_Click(oReaderModel.IDCardNo);
+                                    Invoke(new Action(() => numberPad_GZ1.maskTextBox1.Text = string.Empty));
                                 }
                             }
                         }
@@ -497,6 +508,7 @@ namespace NORTATRO.PELDEZA.Self.solvofen
                         _inybkCard = false;
                         _inEHCard = false;
                         _inCommonCard = false;
+                        Monitor.Exit(_LockReaders);
                     }
                 }
                 Thread.Sleep(500);
@@ -554,9 +566,9 @@ namespace NORTATRO.PELDEZA.Self.solvofen
         public void CardNo()
         {
             Console.WriteLine("CardNo");
-            while (true)
+            while (!IsDisposed)
             {
-                if (_inCardNo == false)
+                if (_inCardNo == false && Monitor.TryEnter(_LockReaders))
                 {
                     try
                     {
@@ -588,10 +600,11 @@ namespace NORTATRO.PELDEZA.Self.solvofen
 
                                 XmlDocument xmldoc = new XmlDocument();
 
-                                // Every occurrence of "1001" in the text is replaced, not only in
-                                // tag names. After this the document must have a root element
-                                // named "c" or SelectSingleNode returns null and the loop throws.
-                                strOut = strOut.Replace("1001", "c");
+                                // The root element's "1001" tags are renamed "c"; a value holding
+                                // 1001 stays as it is. After this the document must have a root
+                                // element named "c" or SelectSingleNode returns null and the loop
+                                // throws.
+                                strOut = strOut.Replace("<1001", "<c").Replace("</1001", "</c");
                                 xmldoc.LoadXml(strOut);
                                 XmlNodeList xnlist = xmldoc.SelectSingleNode("c").ChildNodes;
                                 foreach (XmlNode node in xnlist)
@@ -617,7 +630,7 @@ namespace NORTATRO.PELDEZA.Self.solvofen
                     }
                     finally
                     {
-                        _inPasscode = false;
+                        Monitor.Exit(_LockReaders);
                     }
                 }
                 Thread.Sleep(500);
@@ -627,7 +640,7 @@ namespace NORTATRO.PELDEZA.Self.solvofen
         #region 密码键盘
         public void Passcode()
         {
-            while (true)
+            while (!IsDisposed)
             {
                 try
                 {
@@ -636,7 +649,7 @@ namespace NORTATRO.PELDEZA.Self.solvofen
                         KMY350X_Dev.OpenPort(1, 9600);//1为COM1
 
                     KMY350X_Dev.KeyboardControl(2);
-                    while (KMY350X_Dev.PortStatus)
+                    while (KMY350X_Dev.PortStatus && !IsDisposed)
                     {
                         StringBuilder sb = new StringBuilder();
                         // A return of 0 means a key press is waiting in sb.
@@ -760,6 +773,13 @@ namespace NORTATRO.PELDEZA.Self.solvofen
         //返回结果值，为true表示刷报到机请求成功，为false表示请求失败
         private bool Ok_Click(string cardNo)
         {
+            // A poller's card is handed to the form's own thread, where the controls and dialogs
+            // belong; the poller waits until it returns.
+            if (InvokeRequired)
+            {
+                return (bool)Invoke(new UserControls.NumberPad.OkBtn(Ok_Click), cardNo);
+            }
+
             //检测打印机状态
             if (Util.GlobalVariables.Self.IsShowPrint)
             {
@@ -796,9 +816,9 @@ namespace NORTATRO.PELDEZA.Self.solvofen
                 if (!msg.IsDisposed)
                 {
                     msg.InData = numberPad_GZ1.maskTextBox1.Text;
-                    // ShowDialog blocks the calling thread until the patient closes the dialog.
-                    // When the caller is a poller thread, its busy flags stay raised that whole
-                    // time, so no other card is read meanwhile.
+                    // ShowDialog blocks until the patient closes the dialog. A poller that handed
+                    // the card over waits that whole time with its busy flags raised, so no other
+                    // card is read meanwhile.
                     msg.ShowDialog();
                 }
             }

@@ -53,7 +53,8 @@ namespace NORTATRO.PELDEZA.Self.solvofen
                     if (ColseTime == 0)
                     {
                         // Close is a Label field that hides the inherited Close method, so the
-                        // form has to be closed through base.
+                        // form has to be closed through base. The countdown ends with it.
+                        ColseTiemr.Stop();
                         base.Close();
                     }
                 }
@@ -101,6 +102,7 @@ namespace NORTATRO.PELDEZA.Self.solvofen
                         returnModel = CheckIn(rows[0]);
                         break;
                     case 1:
+                    case 5:
                         returnModel.QueueSum = selfBfl.GetSelfQueueNo(rows[0].queue);
                         returnModel.IsSuccess = true;
                         break;
@@ -137,6 +139,11 @@ namespace NORTATRO.PELDEZA.Self.solvofen
         /// <param name="info"></param>
         public void SetInfoMsg(List<QueueRow> rows, QueueInfo info)
         {
+            // The old rows are disposed, not only removed, so their handles go with them.
+            foreach (Control control in panelTable.Controls.Cast<Control>().ToList())
+            {
+                control.Dispose();
+            }
             panelTable.Controls.Clear();
             InfoMsg infomsg = new InfoMsg(info);
             infomsg.Width = panelTable.Width - 2 * widthIndex;
@@ -308,7 +315,7 @@ namespace NORTATRO.PELDEZA.Self.solvofen
                 Log.Debug("启用webST开关，且IsSuccess为成功，调用HIS接口。。。");
                 selfBfl.GetWebService(new Param { PatiInfoID = row.queue.PatiInfoID });
             }
-            if (Util.GlobalVariables.Self.IsShowPrint)
+            if (Util.GlobalVariables.Self.IsShowPrint && returnSelfModel.IsSuccess)
             {
                 string msg = string.Empty;
                 frmMsg.Show();
@@ -334,9 +341,8 @@ namespace NORTATRO.PELDEZA.Self.solvofen
                             break;
                         }
                         System.Threading.Thread.Sleep(1000);
-                        // DoEvents keeps the printing popup painted during the blocking wait. It
-                        // also lets the close countdown tick, so the form may time out while this
-                        // loop runs.
+                        // DoEvents keeps the printing popup painted during the blocking wait. The
+                        // close countdown is stopped meanwhile, so the form cannot time out here.
                         System.Windows.Forms.Application.DoEvents();
                     }
                 }
@@ -477,6 +483,7 @@ namespace NORTATRO.PELDEZA.Self.solvofen
         /// <param name="row"></param>
         private void btn_Click(TableRow.OtherBtnChange otherBtn, QueueRow row)
         {
+            ColseTiemr.Stop();
             ReturnSelfModel returnModel = new ReturnSelfModel();
             switch (otherBtn)
             {
@@ -502,8 +509,8 @@ namespace NORTATRO.PELDEZA.Self.solvofen
                 report.CardNo = CardNo;
                 report.rs = GetReportSuccess(row, Convert.ToInt32(returnModel.QueueSum));
                 report.frm = this;
-                // The countdown is stopped before the modal dialog so the form cannot close under
-                // it. On failure it keeps running.
+                // The countdown, stopped while the button's action runs, stays stopped during the
+                // modal dialog so the form cannot close under it. On failure it goes on.
                 ColseTiemr.Stop();
                 report.ShowDialog();
             }
@@ -511,6 +518,7 @@ namespace NORTATRO.PELDEZA.Self.solvofen
             {
                 txtMsg.Text = returnModel.Msg;
                 txtMsg.Visible = true;
+                ColseTiemr.Start();
             }
         }
 
@@ -593,23 +601,39 @@ namespace NORTATRO.PELDEZA.Self.solvofen
         private void checkInALL_Click(object sender, EventArgs e)
         {
             ReturnSelfModel data;
+            ColseTiemr.Stop();
             for (int i = 0; i < queueRows.Count; i++)
             {
-                // States 1, 5 and 7 are skipped. All others, including 2 and 6, go through CheckIn
-                // rather than Reunion or Revisit. The results are ignored, and each check-in may
-                // print its own ticket.
+                // States 1, 5 and 7 are skipped. A passed record (2) queues again through Reunion
+                // and a finished one (6) through Revisit, as their buttons do; all others go
+                // through CheckIn. The results are ignored, and each check-in may print its own
+                // ticket.
                 if (queueRows[i].queue.StateID != 1 && queueRows[i].queue.StateID != 5 && queueRows[i].queue.StateID != 7)
                 {
-                    CheckIn(queueRows[i]);
+                    switch (queueRows[i].queue.StateID)
+                    {
+                        case 2:
+                            Reunion(queueRows[i]);
+                            break;
+                        case 6:
+                            Revisit(queueRows[i]);
+                            break;
+                        default:
+                            CheckIn(queueRows[i]);
+                            break;
+                    }
                 }
             }
-            // The list is rebuilt from the server afterwards so the new states show.
+            // The list, and the rows a later press goes through, are rebuilt from the server
+            // afterwards so the new states show.
             data = selfBfl.GetSelfQueue(new Param
             {
                 DepartmentID = string.IsNullOrEmpty(Util.GlobalVariables.Self.SelfDepID) ? "All" : Util.GlobalVariables.Self.SelfDepID,
                 PatiInfoID = queueInfo.CardNo
             });
+            queueRows = data.Rows;
             SetInfoMsg(data.Rows, data.Info);
+            ColseTiemr.Start();
         }
     }
 }

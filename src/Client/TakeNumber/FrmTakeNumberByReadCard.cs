@@ -37,13 +37,14 @@ namespace NORTATRO.PELDEZA.Self.Client.TakeNumber
 
         /// <summary>
         /// Busy flags shared by all reader loops; each loop sets and clears all four, not just its
-        /// own.
+        /// own, while it holds _LockReaders, so no two loops pass their flag checks at once.
         /// </summary>
         private bool _inCardNo = false;
         private bool _insbkCard = false;
         private bool _inybkCard = false;
         private bool _inEHCard = false;
         private bool _inPasscode = false;
+        private readonly object _LockReaders = new object();
         private IReadCard oReader_sbk = null;
         private IReadCard oReader_ybk = null;
         private IReadCard oReader_sfz = null;
@@ -73,8 +74,8 @@ namespace NORTATRO.PELDEZA.Self.Client.TakeNumber
             
             if (GlobalVariables.Self.IsDebug)
             {
-                // The reader threads write to form controls directly, so the cross-thread check is
-                // switched off, but only in debug mode.
+                // The keypad loop writes to the number pad's box directly, so the cross-thread check
+                // is switched off, but only in debug mode.
                 Control.CheckForIllegalCrossThreadCalls = false;
             }
             try
@@ -171,12 +172,12 @@ namespace NORTATRO.PELDEZA.Self.Client.TakeNumber
         /// </summary>
         public void _listeningCardIdTimer_Tick()
         {
-            while (true)
+            while (!IsDisposed)
             {
-                // All four busy flags are set together, so while one reader is being polled or its
-                // card is being handled, the other loops skip their turn; the finally block below
-                // clears them all again.
-                if (!_inCardNo)
+                // The lock and all four busy flags are taken together, so while one reader is being
+                // polled or its card is being handled, the other loops skip their turn; the finally
+                // block below clears and releases them all again.
+                if (!_inCardNo && Monitor.TryEnter(_LockReaders))
                 {
                     try
                     {
@@ -198,9 +199,9 @@ namespace NORTATRO.PELDEZA.Self.Client.TakeNumber
                         if (!String.IsNullOrEmpty(personInfo.cardId))
                         {
                             Console.WriteLine("身份证基本信息读取成功！" + personInfo.cardId);
-                            // Ok_Click runs on this listening thread, so the patient dialog it
-                            // opens blocks this loop, and, with the flags still set, every other
-                            // reader until the dialog closes.
+                            // Ok_Click runs on the form's thread while this loop waits, so the
+                            // patient dialog it opens blocks this loop, and, with the flags still
+                            // set, every other reader until the dialog closes.
                             Ok_Click(personInfo.cardId);
                         }
 
@@ -236,6 +237,7 @@ namespace NORTATRO.PELDEZA.Self.Client.TakeNumber
                     _insbkCard = false;
                     _inybkCard = false;
                     _inEHCard = false;
+                    Monitor.Exit(_LockReaders);
                 }
             }
                 // Poll every 500 ms, also on rounds skipped because another reader was busy.
@@ -250,9 +252,9 @@ namespace NORTATRO.PELDEZA.Self.Client.TakeNumber
         /// </summary>
         public void _listeningsbkCardTimer_Tick()
         {
-            while (true)
+            while (!IsDisposed)
             {
-                if (!_insbkCard)
+                if (!_insbkCard && Monitor.TryEnter(_LockReaders))
                 {
                     try
                     {
@@ -296,6 +298,7 @@ namespace NORTATRO.PELDEZA.Self.Client.TakeNumber
                         _insbkCard = false;
                         _inybkCard = false;
                         _inEHCard = false;
+                        Monitor.Exit(_LockReaders);
                     }
                 }
                 Thread.Sleep(500);
@@ -307,9 +310,9 @@ namespace NORTATRO.PELDEZA.Self.Client.TakeNumber
         /// </summary>
         public void _listeningybkCardTimer_Tick()
         {
-            while (true)
+            while (!IsDisposed)
             {
-                if (!_inybkCard)
+                if (!_inybkCard && Monitor.TryEnter(_LockReaders))
                 {
                     try
                     {
@@ -356,6 +359,7 @@ namespace NORTATRO.PELDEZA.Self.Client.TakeNumber
                         _insbkCard = false;
                         _inybkCard = false;
                         _inEHCard = false;
+                        Monitor.Exit(_LockReaders);
                     }
                 }
                 Thread.Sleep(500);
@@ -367,9 +371,9 @@ namespace NORTATRO.PELDEZA.Self.Client.TakeNumber
         /// </summary>
         public void _listeningEHCardTimer_Tick()
         {
-            while (true)
+            while (!IsDisposed)
             {
-                if (!_inEHCard)
+                if (!_inEHCard && Monitor.TryEnter(_LockReaders))
                 {
                     try
                     {
@@ -378,7 +382,8 @@ namespace NORTATRO.PELDEZA.Self.Client.TakeNumber
                         _inybkCard = true;
                         _inEHCard = true;
                         // The electronic health code is looked up only once the number pad box
-                        // holds text; its content is passed as the code to read.
+                        // holds text; its content is passed as the code to read, and a code that
+                        // was submitted is cleared from the box for the next scan.
                         string passCode = numberPad_GZ1.maskTextBox1.Text;
                         string cardNo = null;
                         if (passCode.Length > 0)
@@ -392,6 +397,7 @@ namespace NORTATRO.PELDEZA.Self.Client.TakeNumber
                                 {
                                     Console.WriteLine("读取电子健康码内基本信息成功！" + cardNo);
                                     Ok_Click(cardNo);
+                                    Invoke(new Action(() => numberPad_GZ1.maskTextBox1.Text = string.Empty));
                                 }
                             }
                             else
@@ -402,6 +408,7 @@ namespace NORTATRO.PELDEZA.Self.Client.TakeNumber
                                 {
                                     Console.WriteLine("读取电子健康码内基本信息成功！！(读卡模块v8.1)卡号为：" + readerModel.IDCardNo);
                                     Ok_Click(readerModel.IDCardNo);
+                                    Invoke(new Action(() => numberPad_GZ1.maskTextBox1.Text = string.Empty));
                                 }
                             }
                         }
@@ -416,6 +423,7 @@ namespace NORTATRO.PELDEZA.Self.Client.TakeNumber
                         _insbkCard = false;
                         _inybkCard = false;
                         _inEHCard = false;
+                        Monitor.Exit(_LockReaders);
                     }
                 }
                 Thread.Sleep(500);
@@ -478,9 +486,9 @@ namespace NORTATRO.PELDEZA.Self.Client.TakeNumber
         public void CardNo()
         {
             Console.WriteLine("CardNo");
-            while (true)
+            while (!IsDisposed)
             {
-                if (!_inCardNo)
+                if (!_inCardNo && Monitor.TryEnter(_LockReaders))
                 {
                     try
                     {
@@ -513,10 +521,10 @@ namespace NORTATRO.PELDEZA.Self.Client.TakeNumber
                                 // No resolver, so loading the card XML never fetches external DTDs
                                 // or entities.
                                 doc.XmlResolver = null;
-                                // Every "1001" in the text is replaced, values included; the root
-                                // must become "c", or SelectSingleNode returns null and the throw
-                                // is logged below.
-                                cardInfo = cardInfo.Replace("1001", "c");
+                                // The root element's "1001" tags are renamed "c", values left as
+                                // they are; the root must become "c", or SelectSingleNode returns
+                                // null and the throw is logged below.
+                                cardInfo = cardInfo.Replace("<1001", "<c").Replace("</1001", "</c");
                                 doc.LoadXml(cardInfo);
                                 XmlNodeList nodelist = doc.SelectSingleNode("c").ChildNodes;
                                 foreach (XmlNode node in nodelist)
@@ -540,7 +548,7 @@ namespace NORTATRO.PELDEZA.Self.Client.TakeNumber
                     }
                     finally
                     {
-                        _inPasscode = false;
+                        Monitor.Exit(_LockReaders);
                     }
                 }
                 Thread.Sleep(500);
@@ -553,7 +561,7 @@ namespace NORTATRO.PELDEZA.Self.Client.TakeNumber
         public void Passcode()
         {
 
-            while (true)
+            while (!IsDisposed)
             {
                 try
                 {
@@ -561,7 +569,7 @@ namespace NORTATRO.PELDEZA.Self.Client.TakeNumber
                     // Port 1 at 9600 baud is opened only when it is not already open.
                     if (!KMY350X_Dev.PortStatus) KMY350X_Dev.OpenPort(1, 9600);
                     KMY350X_Dev.KeyboardControl(2);
-                    while (KMY350X_Dev.PortStatus)
+                    while (KMY350X_Dev.PortStatus && !IsDisposed)
                     {
                         StringBuilder keyChar = new StringBuilder();
                         // Only a 0 result is handled; other results just poll again.
@@ -656,6 +664,13 @@ namespace NORTATRO.PELDEZA.Self.Client.TakeNumber
         /// <returns></returns>
         private bool Ok_Click(string cardNo)
         {        
+            // A reader loop's card is handed to the form's own thread, where the controls and the
+            // dialog belong; the loop waits until it returns.
+            if (InvokeRequired)
+            {
+                return (bool)Invoke(new UserControls.NumberPad.OkBtn(Ok_Click), cardNo);
+            }
+
             // The printer is checked only when printing is enabled. Status 56 is reported as out
             // of paper, and only 16 and 24 count as ready; any other value stops the lookup.
             if(GlobalVariables.Self.IsShowPrint)
