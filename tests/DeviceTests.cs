@@ -31,8 +31,7 @@ public class DeviceTests : KioskTest
         Queue("S2", "C1", "D2", 2, 2);
         Util.GlobalVariables.Self.IsShowSFZReadCard = true;
         // The readers touch the kiosk's controls only on its own thread.
-        Control.CheckForIllegalCrossThreadCalls = true;
-        try
+        WithCrossThreadChecks(() =>
         {
             var first = Show(new FrmReportMain());
             File.WriteAllText(Device("sfz"), "C1\n");
@@ -52,11 +51,7 @@ public class DeviceTests : KioskTest
             var kiosk = Show(new FrmReportMain());
             File.WriteAllText(Device("v81-common"), "|张三");
             Pump(() => kiosk.txtMsg.Text == "读取的卡为空值");
-        }
-        finally
-        {
-            Control.CheckForIllegalCrossThreadCalls = false;
-        }
+        });
     }
 
     [Fact]

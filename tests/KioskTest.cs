@@ -150,6 +150,23 @@ public abstract class KioskTest
         return (bool)typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUI").GetMethod("IsEnabled", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Invoke(null, new object[] { form.Handle });
     }
 
+    /// <summary>
+    /// Runs run with cross-thread checks on, so a reader that touches a kiosk's controls off its
+    /// thread throws; they are off again afterwards.
+    /// </summary>
+    protected static void WithCrossThreadChecks(Action run)
+    {
+        Control.CheckForIllegalCrossThreadCalls = true;
+        try
+        {
+            run();
+        }
+        finally
+        {
+            Control.CheckForIllegalCrossThreadCalls = false;
+        }
+    }
+
     private static readonly List<Form> shown = new List<Form>();
 
     protected static T Show<T>(T form) where T : Form

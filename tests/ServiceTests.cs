@@ -26,8 +26,7 @@ public class ServiceTests : KioskTest
         var kiosk = Show(new FrmTakeNumberByReadCard());
         var shown = new List<string>();
         // The readers touch the kiosk's controls only on its own thread.
-        Control.CheckForIllegalCrossThreadCalls = true;
-        try
+        WithCrossThreadChecks(() =>
         {
             using (OnShown<FrmTakeNumberMessge>(f => { shown.Add(f.labInfo.Text); Click(f); }))
             {
@@ -39,11 +38,7 @@ public class ServiceTests : KioskTest
                 box.Text += "777";
                 Pump(() => shown.Count == 3);
             }
-        }
-        finally
-        {
-            Control.CheckForIllegalCrossThreadCalls = false;
-        }
+        });
         Assert.Contains("王五", shown[0]);
         Assert.Contains("P1", shown[0]);
         Assert.Contains("李四", shown[1]);
