@@ -169,7 +169,7 @@ namespace NORTATRO.PELDEZA.Self.Client.TakeNumber
             this.Name = "FrmTakeNumberByReadCard";
             this.Text = "FrmReportMain";
             this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
-            this.Load += new System.EventHandler(this.FrmReportMain_Load);
+            this.Load += new System.EventHandler(this.FrmTakeNumberByReadCard_Load);
             this.panel1.ResumeLayout(false);
             this.panel2.ResumeLayout(false);
             this.panel3.ResumeLayout(false);

@@ -717,7 +717,7 @@ namespace NORTATRO.PELDEZA.Self.Client.TakeNumber
 
 
 
-        private void FrmReportMain_Load(object sender, EventArgs e)
+        private void FrmTakeNumberByReadCard_Load(object sender, EventArgs e)
         {
             txtHbName.Text = GlobalVariables.Self.HospitalName ;
             // The same method handles the on-screen OK button, so typed numbers and card reads
