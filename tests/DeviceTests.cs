@@ -81,7 +81,7 @@ public class DeviceTests : KioskTest
         var messages = MessagesOpenAndCloseFor("12");
         // The countdown that closed the list stops with it.
         Idle(1500);
-        Assert.Equal(0, messages.ColseTime);
+        Assert.Equal(0, messages.CloseTime);
 
         // Esc clears what was typed, with no lookup.
         PressKeys(kiosk, "39 39 1B");

@@ -17,7 +17,7 @@ namespace NORTATRO.PELDEZA.Self.Client
         /// kiosk is back at its main screen; one not shown yet is skipped by FrmReportMain.
         /// </summary>
         public Form frm;
-        private int ColseTime = Util.Extensions.ToInt(Util.GlobalVariables.Self.ColseTime1);
+        private int CloseTime = Util.Extensions.ToInt(Util.GlobalVariables.Self.ColseTime1);
 
         public FrmReportSuccess()
         {
@@ -29,15 +29,15 @@ namespace NORTATRO.PELDEZA.Self.Client
             labTitle.Text = rs.Msg;
             labInfo.Text = string.Format("姓名：{0}\r\n卡号：{1}\r\n科室：{2}\r\n诊室：{3}\r\n医生：{4}\r\n状态：{5}\r\n前面等待人数：{6}\r\n预计等待时间：{7}分钟",
                 rs.Name, rs.CardNo, rs.DepartmentName, rs.RoomName, rs.DoctorName, rs.QueueState, rs.QueueAheadSum, rs.waitTime);
-            labClose.Text = string.Format("{0}s后将自动关闭，点击也可直接退出", ColseTime);
+            labClose.Text = string.Format("{0}s后将自动关闭，点击也可直接退出", CloseTime);
             timerClose.Start();
         }
 
         private void timerClose_Tick(object sender, EventArgs e)
         {
-            ColseTime--;
-            labClose.Text = string.Format("{0}s后将自动关闭，点击也可直接退出", ColseTime);
-            if (ColseTime <= 0)
+            CloseTime--;
+            labClose.Text = string.Format("{0}s后将自动关闭，点击也可直接退出", CloseTime);
+            if (CloseTime <= 0)
             {
                 Close();
             }

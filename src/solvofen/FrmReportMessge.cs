@@ -25,11 +25,11 @@ namespace NORTATRO.PELDEZA.Self.solvofen
         /// <summary>
         /// 退出的计时器
         /// </summary>
-        public System.Windows.Forms.Timer ColseTiemr = new Timer();
+        public System.Windows.Forms.Timer CloseTimer = new Timer();
         /// <summary>
         /// 退出的时间
         /// </summary>
-        public int ColseTime = Util.Extensions.ToInt(Util.GlobalVariables.Self.ColseTime1);
+        public int CloseTime = Util.Extensions.ToInt(Util.GlobalVariables.Self.ColseTime1);
 
 
 
@@ -38,23 +38,23 @@ namespace NORTATRO.PELDEZA.Self.solvofen
         /// </summary>
         private void Init()
         {
-            ColseTiemr.Interval = 1000;
-            ColseTiemr.Tick += (o, ee) =>
+            CloseTimer.Interval = 1000;
+            CloseTimer.Tick += (o, ee) =>
             {
                 // Exceptions in a tick are swallowed, so the countdown keeps going.
                 try
                 {
                     // The label shows the value this tick will leave, and then the count drops.
                     // Starting from 30 it reads 29s first and closes on the 30th tick, about 30
-                    // seconds. ColseTime must start above zero, because closing happens only when
+                    // seconds. CloseTime must start above zero, because closing happens only when
                     // the count lands exactly on zero.
-                    Close.Text = string.Format("{0}s后将自动关闭，点击也可直接退出", ColseTime - 1);
-                    ColseTime--;
-                    if (ColseTime == 0)
+                    Close.Text = string.Format("{0}s后将自动关闭，点击也可直接退出", CloseTime - 1);
+                    CloseTime--;
+                    if (CloseTime == 0)
                     {
                         // Close is a Label field that hides the inherited Close method, so the
                         // form has to be closed through base. The countdown ends with it.
-                        ColseTiemr.Stop();
+                        CloseTimer.Stop();
                         base.Close();
                     }
                 }
@@ -66,7 +66,7 @@ namespace NORTATRO.PELDEZA.Self.solvofen
                 }
             };
 
-            ColseTiemr.Start();
+            CloseTimer.Start();
         }
 
         private string roomName = string.Empty;
@@ -483,7 +483,7 @@ namespace NORTATRO.PELDEZA.Self.solvofen
         /// <param name="row"></param>
         private void btn_Click(TableRow.OtherBtnChange otherBtn, QueueRow row)
         {
-            ColseTiemr.Stop();
+            CloseTimer.Stop();
             ReturnSelfModel returnModel = new ReturnSelfModel();
             switch (otherBtn)
             {
@@ -511,21 +511,21 @@ namespace NORTATRO.PELDEZA.Self.solvofen
                 report.frm = this;
                 // The countdown, stopped while the button's action runs, stays stopped during the
                 // modal dialog so the form cannot close under it. On failure it goes on.
-                ColseTiemr.Stop();
+                CloseTimer.Stop();
                 report.ShowDialog();
             }
             else
             {
                 txtMsg.Text = returnModel.Msg;
                 txtMsg.Visible = true;
-                ColseTiemr.Start();
+                CloseTimer.Start();
             }
         }
 
         private void Del_Click(object sender, EventArgs e)
         {
             // The countdown is stopped first so no tick runs against the disposed form.
-            ColseTiemr.Stop();
+            CloseTimer.Stop();
             this.Dispose();
         }
 
@@ -601,7 +601,7 @@ namespace NORTATRO.PELDEZA.Self.solvofen
         private void checkInALL_Click(object sender, EventArgs e)
         {
             ReturnSelfModel data;
-            ColseTiemr.Stop();
+            CloseTimer.Stop();
             for (int i = 0; i < queueRows.Count; i++)
             {
                 // States 1, 5 and 7 are skipped. A passed record (2) queues again through Reunion
@@ -633,7 +633,7 @@ namespace NORTATRO.PELDEZA.Self.solvofen
             });
             queueRows = data.Rows;
             SetInfoMsg(data.Rows, data.Info);
-            ColseTiemr.Start();
+            CloseTimer.Start();
         }
     }
 }

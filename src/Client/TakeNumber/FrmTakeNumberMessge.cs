@@ -9,20 +9,20 @@ namespace NORTATRO.PELDEZA.Self.Client.TakeNumber
     /// </summary>
     public partial class FrmTakeNumberMessge : Form
     {
-        private int ColseTime = Util.Extensions.ToInt(Util.GlobalVariables.Self.ColseTime1);
+        private int CloseTime = Util.Extensions.ToInt(Util.GlobalVariables.Self.ColseTime1);
 
         public FrmTakeNumberMessge(string patiId, string patiName)
         {
             InitializeComponent();
             labInfo.Text = string.Format("姓名：{0}\r\n\r\n患者ID：{1}", patiName, patiId);
-            labClose.Text = string.Format("{0}s后将自动关闭，点击也可直接退出", ColseTime);
+            labClose.Text = string.Format("{0}s后将自动关闭，点击也可直接退出", CloseTime);
         }
 
         private void timerClose_Tick(object sender, EventArgs e)
         {
-            ColseTime--;
-            labClose.Text = string.Format("{0}s后将自动关闭，点击也可直接退出", ColseTime);
-            if (ColseTime <= 0)
+            CloseTime--;
+            labClose.Text = string.Format("{0}s后将自动关闭，点击也可直接退出", CloseTime);
+            if (CloseTime <= 0)
             {
                 Close();
             }
