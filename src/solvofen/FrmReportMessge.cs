@@ -545,7 +545,7 @@ namespace NORTATRO.PELDEZA.Self.solvofen
             , string PrintQueueNo
             , string PatiInfoID
             , string PatiName
-            , string DetartmentName
+            , string DepartmentName
             , string RoomName
             , string DoctorName
             , string WatingCount
@@ -560,7 +560,7 @@ namespace NORTATRO.PELDEZA.Self.solvofen
             )
         {
             Log.Debug("进入打印方法");
-            Log.Debug("打印数据输出：" + RptFileName + "," + Title + "," + PrintQueueNo + "," + PatiInfoID + "," + PatiName + "," + DetartmentName + "," + RoomName + "," + DoctorName + "," + WatingCount + "," + endtitle + "," + SerialNumber+ "," + Drugname + "," + Diagnosis + "," + Totalnumber + "," + Executiontimes + "," + Residuetimes + "," + PATIID);
+            Log.Debug("打印数据输出：" + RptFileName + "," + Title + "," + PrintQueueNo + "," + PatiInfoID + "," + PatiName + "," + DepartmentName + "," + RoomName + "," + DoctorName + "," + WatingCount + "," + endtitle + "," + SerialNumber+ "," + Drugname + "," + Diagnosis + "," + Totalnumber + "," + Executiontimes + "," + Residuetimes + "," + PATIID);
             System.Collections.Generic.Dictionary<string, string> kv = new System.Collections.Generic.Dictionary<string, string>();
             // The keys are the field names the report file reads. They are fixed and distinct, so
             // Add cannot throw here.
@@ -569,7 +569,7 @@ namespace NORTATRO.PELDEZA.Self.solvofen
             kv.Add("PrintQueueNo", PrintQueueNo);
             kv.Add("PatiInfoID", PatiInfoID);
             kv.Add("PatiName", PatiName);
-            kv.Add("DepartmentName", DetartmentName);
+            kv.Add("DepartmentName", DepartmentName);
             kv.Add("RoomName", RoomName);
             kv.Add("DoctorName", DoctorName);
             kv.Add("WatingCount", WatingCount);

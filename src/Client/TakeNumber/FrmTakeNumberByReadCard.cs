@@ -509,14 +509,14 @@ namespace NORTATRO.PELDEZA.Self.Client.TakeNumber
                         else
                         {
                             Console.WriteLine("准备读取社保卡内基本信息");
-                            StringBuilder cardInfo2 = new StringBuilder(2048);
-                            StringBuilder cardInfo3 = new StringBuilder(2048);
-                            StringBuilder cardInfo4 = new StringBuilder(2048);
-                            if (DC_SSSE32_Dev.ReadCardInfo(cardInfo2, cardInfo3, cardInfo4, "AUTO"))
+                            StringBuilder aae036 = new StringBuilder(2048);
+                            StringBuilder aaz500 = new StringBuilder(2048);
+                            StringBuilder sb = new StringBuilder(2048);
+                            if (DC_SSSE32_Dev.ReadCardInfo(aae036, aaz500, sb, "AUTO"))
                             {
-                                cardInfo = cardInfo2.ToString();
+                                cardInfo = aae036.ToString();
                                 Console.WriteLine("社保卡内基本信息1：" + cardInfo);
-                                Console.WriteLine("社保卡内基本信息2：" + cardInfo3.ToString());
+                                Console.WriteLine("社保卡内基本信息2：" + aaz500.ToString());
                                 XmlDocument doc = new XmlDocument();
                                 // No resolver, so loading the card XML never fetches external DTDs
                                 // or entities.
@@ -675,13 +675,13 @@ namespace NORTATRO.PELDEZA.Self.Client.TakeNumber
             // of paper, and only 16 and 24 count as ready; any other value stops the lookup.
             if(GlobalVariables.Self.IsShowPrint)
             {
-            int i = WjPrint.GetPrinterStatus();
-            if (i == 56)
+            int status = WjPrint.GetPrinterStatus();
+            if (status == 56)
             {
                 txtMsg.Text = "打印机无纸,请联系管理员添加纸后操作";
                 return false;
             }
-            if (i != 16 && i != 24)
+            if (status != 16 && status != 24)
             {
                 txtMsg.Text = "打印机其他异常,请联系管理员对打印机复位";
                 return false;
