@@ -120,7 +120,7 @@ namespace NORTATRO.PELDEZA.Self.solvofen
                     txtMsg.Visible = false;
                     FrmReportSuccess report = new FrmReportSuccess();
                     report.CardNo = CardNo;
-                    report.rs = GetReportSuccess(rows[0], Convert.ToInt32(returnModel.QueueSum));
+                    report.rs = GetReportSuccess(rows[0], returnModel.QueueSum);
                     report.frm = this;
                     report.ShowDialog();
                 }
@@ -156,8 +156,8 @@ namespace NORTATRO.PELDEZA.Self.solvofen
                 // This writes back into the shared row, so the placeholder name stays on it and
                 // later appears on the ticket and the success page.
                 row.queue.DoctorName = row.queue.DoctorName == null ? "分配中" : row.queue.DoctorName;
-                row.State = GetStateByStateID(Convert.ToInt32(row.queue.StateID));
-                row.BtnState = GetBtnStateByStateID(Convert.ToInt32(row.queue.StateID));
+                row.State = GetStateByStateID(row.queue.StateID);
+                row.BtnState = GetBtnStateByStateID(row.queue.StateID);
                 TableRow tableRow = new TableRow(row);
                 tableRow.Width = panelTable.Width - 2 * widthIndex;
                 // Rows stack below the info block with a 5-pixel gap. With info height 100 and row
@@ -507,7 +507,7 @@ namespace NORTATRO.PELDEZA.Self.solvofen
                 txtMsg.Visible = false;
                 FrmReportSuccess report = new FrmReportSuccess();
                 report.CardNo = CardNo;
-                report.rs = GetReportSuccess(row, Convert.ToInt32(returnModel.QueueSum));
+                report.rs = GetReportSuccess(row, returnModel.QueueSum);
                 report.frm = this;
                 // The countdown, stopped while the button's action runs, stays stopped during the
                 // modal dialog so the form cannot close under it. On failure it goes on.
