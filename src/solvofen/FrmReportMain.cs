@@ -100,7 +100,6 @@ namespace NORTATRO.PELDEZA.Self.solvofen
                 // logon. An existing shortcut is left as it is.
                 CreateShortcut(Environment.GetFolderPath(Environment.SpecialFolder.CommonStartup), "自助报到机", Application.ExecutablePath);
 
-                String RunPath = Application.ExecutablePath;
                 Microsoft.Win32.RegistryKey RunKey = Microsoft.Win32.Registry.LocalMachine;
                 // Writing under HKEY_LOCAL_MACHINE needs administrator rights. Without them this
                 // throws, the catch below logs it, and the form still opens.
@@ -467,7 +466,6 @@ namespace NORTATRO.PELDEZA.Self.solvofen
                         // it is non-empty. The text itself is sent as the scan data, and a code that
                         // was submitted is cleared from the box for the next scan.
                         string strCard = numberPad_GZ1.maskTextBox1.Text;
-                        string strOut = null;
                         if (strCard.Length > 0)
                         {
                             if (!Util.GlobalVariables.Self.Use_V81_Reader_Model || oReader_jkm == null)

@@ -363,12 +363,10 @@ namespace NORTATRO.PELDEZA.Self.solvofen
                         {
                             // 取出第一条记录
                             ViewQueue queue = queue2[0];
-                            string residuetimes = null;
-
                             // The remaining count is total minus executed, so 10 - 3 gives 7. A
                             // non-numeric value makes int.Parse throw, the catch below logs it,
                             // and no ticket is printed.
-                            residuetimes = (int.Parse(queue.Totalnumber) - int.Parse(queue.Executiontimes)).ToString();
+                            string residuetimes = (int.Parse(queue.Totalnumber) - int.Parse(queue.Executiontimes)).ToString();
 
                             Log.Debug("准备FastReport打印");
                             Print(
@@ -459,8 +457,7 @@ namespace NORTATRO.PELDEZA.Self.solvofen
         /// <returns></returns>
         private ReturnSelfModel Reunion(QueueRow row)
         {
-            ReturnSelfModel returnSelfModel = selfBfl.SelfPassReturn(row.queue);
-            return returnSelfModel;
+            return selfBfl.SelfPassReturn(row.queue);
         }
         /// <summary>
         /// 复诊
@@ -469,8 +466,7 @@ namespace NORTATRO.PELDEZA.Self.solvofen
         /// <returns></returns>
         private ReturnSelfModel Revisit(QueueRow row)
         {
-            ReturnSelfModel returnSelfModel = selfBfl.SelfTreatmentCheckIn(row.queue);
-            return returnSelfModel;
+            return selfBfl.SelfTreatmentCheckIn(row.queue);
         }
 
 
@@ -583,11 +579,10 @@ namespace NORTATRO.PELDEZA.Self.solvofen
             kv.Add("Residuetimes", Residuetimes);
             kv.Add("PATIID", PATIID);
             string strMsg = "";
-            int nResult = 0;
             NORTATRO.PELDEZA.RptManager.FastRpt ft = new NORTATRO.PELDEZA.RptManager.FastRpt();
             // A return of 0 means printed. Any other value is only logged with strMsg, so a failed
             // print does not fail the check-in.
-            nResult = ft.Print(RptFileName, kv, null, ref strMsg);
+            int nResult = ft.Print(RptFileName, kv, null, ref strMsg);
             if (nResult == 0)
             {
                 Log.Debug("打印成功");
@@ -600,7 +595,6 @@ namespace NORTATRO.PELDEZA.Self.solvofen
 
         private void checkInALL_Click(object sender, EventArgs e)
         {
-            ReturnSelfModel data;
             CloseTimer.Stop();
             for (int i = 0; i < queueRows.Count; i++)
             {
@@ -626,7 +620,7 @@ namespace NORTATRO.PELDEZA.Self.solvofen
             }
             // The list, and the rows a later press goes through, are rebuilt from the server
             // afterwards so the new states show.
-            data = selfBfl.GetSelfQueue(new Param
+            ReturnSelfModel data = selfBfl.GetSelfQueue(new Param
             {
                 DepartmentID = string.IsNullOrEmpty(Util.GlobalVariables.Self.SelfDepID) ? "All" : Util.GlobalVariables.Self.SelfDepID,
                 PatiInfoID = queueInfo.CardNo

@@ -83,8 +83,6 @@ namespace NORTATRO.PELDEZA.Self.Client.TakeNumber
                 // Puts a shortcut in the all-users Startup folder so the kiosk starts at logon; an
                 // existing shortcut is left unchanged.
                 CreateShortcut(Environment.GetFolderPath(Environment.SpecialFolder.CommonStartup), "自助报到机", Application.ExecutablePath);
-                //只能获取自己的执行路径
-                string fileName = Application.ExecutablePath;
 
                 Microsoft.Win32.RegistryKey loKey = Microsoft.Win32.Registry.LocalMachine;
                 Microsoft.Win32.RegistryKey RegKey = loKey.CreateSubKey(@"Software\Microsoft\Windows\CurrentVersion\Run");
@@ -267,9 +265,7 @@ namespace NORTATRO.PELDEZA.Self.Client.TakeNumber
                             Console.WriteLine("准备读取社保卡内基本信息");
                             sbkReader reader = new sbkReader();
 
-                            string cardNo = String.Empty;
-
-                            cardNo = reader.ReadCard();
+                            string cardNo = reader.ReadCard();
 
                             if (!String.IsNullOrEmpty(cardNo))
                             {
